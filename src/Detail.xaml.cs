@@ -75,9 +75,15 @@ namespace ProjektBP
         {
             NactiDoOdkazu();
             SQLiteConnection lDB = Prihlaseni.Prihlasit();
-            // Always inserts a new row; the copy from MainPage has Id 0, so saving an opened link
-            // adds another entry instead of updating it.
-            lDB.Insert(lOdkaz);
+            // A new link (Id 0, from Přidat) is inserted; an opened one keeps its Id and is updated.
+            if (lOdkaz.Id == 0)
+            {
+                lDB.Insert(lOdkaz);
+            }
+            else
+            {
+                lDB.Update(lOdkaz);
+            }
             this.Frame.Navigate(typeof(MainPage));
             
         }

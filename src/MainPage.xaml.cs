@@ -53,8 +53,8 @@ namespace ProjektBP
         {
             if (listOdkazy.SelectedItem != null)
             {
-                // The clone keeps the text and date but not Id, so the edited copy goes in as a
-                // new row.
+                // The clone keeps Id, so saving the edited copy changes this link; Zpět leaves it
+                // as it was.
                 Odkaz lOdkaz = (listOdkazy.SelectedItem as Odkaz).Clone();
                 this.Frame.Navigate(typeof(Detail), lOdkaz);
             }      

@@ -44,6 +44,7 @@ namespace ProjektBP
         public Odkaz Clone()
         {
             Odkaz lOdkaz = new Odkaz(Nazev, Url, Datum, Popis);
+            lOdkaz.Id = Id;
             return lOdkaz;
         }
     }

@@ -98,6 +98,14 @@ namespace SQLite.Net
                 objectToDelete, lKlic);
         }
 
+        public int Update(object obj)
+        {
+            PropertyInfo lKlic = Klic(obj.GetType());
+            PropertyInfo[] lSloupce = Sloupce(obj.GetType()).Where(p => p != lKlic).ToArray();
+            return Proved("update \"" + obj.GetType().Name + "\" set " + string.Join(", ", lSloupce.Select(p => "\"" + p.Name + "\" = @" + p.Name))
+                + " where \"" + lKlic.Name + "\" = @" + lKlic.Name, obj, lSloupce.Append(lKlic).ToArray());
+        }
+
         private SqliteConnection Otevri()
         {
             SqliteConnection lSpojeni = new SqliteConnection(mRetezec);

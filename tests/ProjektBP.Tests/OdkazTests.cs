@@ -24,15 +24,23 @@ namespace ProjektBP
             return lDB.Table<Odkaz>().Select(p => p).ToList();
         }
 
-        // As Detail saves a new link from Přidat.
-        private static Odkaz Uloz(string aNazev, string aUrl, string aPopis)
+        // As Detail's Uložit saves the boxes into the link it was opened on (a new Odkaz from Přidat).
+        private static Odkaz Uloz(string aNazev, string aUrl, string aPopis, Odkaz aOdkaz = null)
         {
-            Odkaz lOdkaz = new Odkaz();
+            Odkaz lOdkaz = aOdkaz ?? new Odkaz();
             lOdkaz.Nazev = aNazev;
             lOdkaz.Url = aUrl;
             lOdkaz.Popis = aPopis;
             lOdkaz.Datum = DateTime.Now;
-            Prihlaseni.Prihlasit().Insert(lOdkaz);
+            SQLiteConnection lDB = Prihlaseni.Prihlasit();
+            if (lOdkaz.Id == 0)
+            {
+                lDB.Insert(lOdkaz);
+            }
+            else
+            {
+                lDB.Update(lOdkaz);
+            }
             return lOdkaz;
         }
 
@@ -67,6 +75,23 @@ namespace ProjektBP
 
             Odkaz lZbyly = Assert.Single(Nacti());
             Assert.Equal("Wiki", lZbyly.Nazev);
+        }
+
+        [Fact]
+        public void OtevrenyOdkazSeUlozenimZmeni()
+        {
+            Nacti();
+            Uloz("Seznam", "https://www.seznam.cz", "hledani");
+            Odkaz lOtevreny = Nacti()[0].Clone();
+
+            Odkaz lUlozeny = Uloz("Seznam.cz", "https://seznam.cz", "vyhledavac", lOtevreny);
+
+            Odkaz lRadek = Assert.Single(Nacti());
+            Assert.Equal(lUlozeny.Id, lRadek.Id);
+            Assert.Equal("Seznam.cz", lRadek.Nazev);
+            Assert.Equal("https://seznam.cz", lRadek.Url);
+            Assert.Equal("vyhledavac", lRadek.Popis);
+            Assert.Equal(lUlozeny.Datum.Ticks, lRadek.Datum.Ticks);
         }
 
         [Fact]
