@@ -75,14 +75,14 @@ namespace SQLite.Net
 
         public int Insert(object obj)
         {
-            PropertyInfo[] lSloupce = Sloupce(obj.GetType()).Where(p => !p.IsDefined(typeof(AutoIncrementAttribute))).ToArray();
+            PropertyInfo lKlic = Sloupce(obj.GetType()).FirstOrDefault(p => p.IsDefined(typeof(AutoIncrementAttribute)));
+            PropertyInfo[] lSloupce = Sloupce(obj.GetType()).Where(p => p != lKlic).ToArray();
             string lSql = "insert into \"" + obj.GetType().Name + "\" (" + string.Join(", ", lSloupce.Select(p => "\"" + p.Name + "\""))
                 + ") values (" + string.Join(", ", lSloupce.Select(p => "@" + p.Name)) + "); select last_insert_rowid()";
             using (SqliteConnection lSpojeni = Otevri())
             {
                 SqliteCommand lPrikaz = Prikaz(lSpojeni, lSql, obj, lSloupce);
                 long lId = (long)lPrikaz.ExecuteScalar();
-                PropertyInfo lKlic = Sloupce(obj.GetType()).FirstOrDefault(p => p.IsDefined(typeof(AutoIncrementAttribute)));
                 if (lKlic != null)
                 {
                     lKlic.SetValue(obj, Convert.ChangeType(lId, lKlic.PropertyType));
