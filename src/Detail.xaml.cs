@@ -84,6 +84,7 @@ namespace ProjektBP
             {
                 lDB.Update(lOdkaz);
             }
+            lDB.Dispose();
             this.Frame.Navigate(typeof(MainPage));
             
         }

@@ -28,6 +28,7 @@ namespace ProjektBP
             lDB.CreateTable<Odkaz>();
             List<Odkaz> lOdkazy = new List<Odkaz>();
             lOdkazy = lDB.Table<Odkaz>().Select(p => p).ToList();
+            lDB.Dispose();
             listOdkazy.ItemsSource = lOdkazy;
         }
 
@@ -43,6 +44,7 @@ namespace ProjektBP
                 SQLiteConnection lDB = Prihlaseni.Prihlasit();
                 // Delete matches the row by its primary key Id.
                 lDB.Delete((Odkaz)listOdkazy.SelectedItem);
+                lDB.Dispose();
                 // Navigating to this page again reloads the list from the database after the
                 // delete.
                 this.Frame.Navigate(typeof(MainPage));

@@ -31,7 +31,7 @@ namespace SQLite.Net.Platform.WinRT
 
 namespace SQLite.Net
 {
-    public class SQLiteConnection
+    public class SQLiteConnection : IDisposable
     {
         private readonly string mRetezec;
         private readonly bool mTicks;
@@ -104,6 +104,11 @@ namespace SQLite.Net
             PropertyInfo[] lSloupce = Sloupce(obj.GetType()).Where(p => p != lKlic).ToArray();
             return Proved("update \"" + obj.GetType().Name + "\" set " + string.Join(", ", lSloupce.Select(p => "\"" + p.Name + "\" = @" + p.Name))
                 + " where \"" + lKlic.Name + "\" = @" + lKlic.Name, obj, lSloupce.Append(lKlic).ToArray());
+        }
+
+        // Each call above opens and closes a connection of its own, so none is left to release.
+        public void Dispose()
+        {
         }
 
         private SqliteConnection Otevri()
