@@ -53,6 +53,7 @@ namespace SQLite.Net
         public IEnumerable<T> Table<T>() where T : new()
         {
             List<T> lRadky = new List<T>();
+            PropertyInfo[] lSloupce = Sloupce(typeof(T));
             using (SqliteConnection lSpojeni = Otevri())
             {
                 SqliteCommand lPrikaz = lSpojeni.CreateCommand();
@@ -62,7 +63,7 @@ namespace SQLite.Net
                     while (lCtecka.Read())
                     {
                         T lRadek = new T();
-                        foreach (PropertyInfo lVlastnost in Sloupce(typeof(T)))
+                        foreach (PropertyInfo lVlastnost in lSloupce)
                         {
                             lVlastnost.SetValue(lRadek, ZHodnoty(lCtecka[lVlastnost.Name], lVlastnost.PropertyType));
                         }
