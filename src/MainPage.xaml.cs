@@ -26,8 +26,7 @@ namespace ProjektBP
             // CreateTable must run before the first query, so the table exists even on a fresh
             // database file.
             lDB.CreateTable<Odkaz>();
-            List<Odkaz> lOdkazy = new List<Odkaz>();
-            lOdkazy = lDB.Table<Odkaz>().Select(p => p).ToList();
+            List<Odkaz> lOdkazy = lDB.Table<Odkaz>().ToList();
             lDB.Dispose();
             listOdkazy.ItemsSource = lOdkazy;
         }

@@ -21,7 +21,7 @@ namespace ProjektBP
         {
             SQLiteConnection lDB = Prihlaseni.Prihlasit();
             lDB.CreateTable<Odkaz>();
-            return lDB.Table<Odkaz>().Select(p => p).ToList();
+            return lDB.Table<Odkaz>().ToList();
         }
 
         // As Detail's Uložit saves the boxes into the link it was opened on (a new Odkaz from Přidat).
